@@ -10,8 +10,8 @@ namespace HouseSystem.Components
 			
 		}
 	
-		public static int SQLServer=1;
-		public static int Oracle=2;
-		public static int Access=0;
+		public const int SQLServer=1;
+		public const int Oracle=2;
+		public const int Access=0;
 	}
 }
