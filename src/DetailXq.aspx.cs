@@ -145,7 +145,7 @@ namespace HouseSystem
 					lblAddTime.Text=Rentime.ToShortDateString();
 					
 					//更新人气
-					RentSell.Hits(Int32.Parse(id));
+					Need.Hits(Int32.Parse(id));
 				}//是否为有效数字
 			}//判断回发
 		}

@@ -4,6 +4,7 @@ namespace HouseSystem
 	using System.ComponentModel;
 	using System.Web;
 	using System.Web.SessionState;
+	using System.Text.RegularExpressions;
 
 	/// <summary>
 	/// Global 的摘要说明。
@@ -32,7 +33,12 @@ namespace HouseSystem
 
 		protected void Application_BeginRequest(Object sender, EventArgs e)
 		{
-
+			// House{ID}.aspx、Need{ID}.aspx 转到出租出售、求租求购的详细页
+			Match m = Regex.Match(Request.Path, @"/(House|Need)(\d+)\.aspx$");
+			if(m.Success)
+			{
+				Context.RewritePath("~/" + (m.Groups[1].Value == "House" ? "DetailFy" : "DetailXq") + ".aspx?ID=" + m.Groups[2].Value);
+			}
 		}
 
 		protected void Application_EndRequest(Object sender, EventArgs e)

@@ -19,13 +19,8 @@ namespace HouseSystem.Controls
 		{
 			// At the site root the path becomes empty, so appPath+"/page" never yields "//page".
 			appPath = Request.ApplicationPath == "/" ? "" : Request.ApplicationPath;
-			// These fields are not kept in view state, so on postback they stay null and render
-			// empty.
-			if(!this.Page.IsPostBack)
-			{
-				WebName=System.Configuration.ConfigurationSettings.AppSettings["My_WebName"];
-				WebUrl="http://www.site.example";
-			}
+			WebName=System.Configuration.ConfigurationSettings.AppSettings["My_WebName"];
+			WebUrl="http://www.site.example";
 		}
 
 		#region Web 窗体设计器生成的代码
