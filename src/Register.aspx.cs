@@ -61,8 +61,7 @@ namespace HouseSystem
 			{
 				str = "2";
 			}
-
-			if(Users.IsUserExist(UserName))
+			else if(Users.IsUserExist(UserName))
 			{
 				str = "-1"; // 字符已存在
 			}

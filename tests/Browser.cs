@@ -28,7 +28,10 @@ namespace HouseSystem.Tests
 			StringBuilder body = new StringBuilder();
 			foreach (Match hidden in Regex.Matches(Html, "<input type=\"hidden\" name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\""))
 			{
-				Add(body, hidden.Groups[1].Value, WebUtility.HtmlDecode(hidden.Groups[2].Value));
+				if (!fields.ContainsKey(hidden.Groups[1].Value))
+				{
+					Add(body, hidden.Groups[1].Value, WebUtility.HtmlDecode(hidden.Groups[2].Value));
+				}
 			}
 			foreach (KeyValuePair<string, string> field in fields)
 			{
@@ -47,6 +50,10 @@ namespace HouseSystem.Tests
 		{
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri("http://127.0.0.1:" + SiteFixture.Port + "/"), path));
 			request.CookieContainer = cookies;
+			if (Location != null)
+			{
+				request.Referer = Location.ToString();
+			}
 			request.Timeout = 120000;
 			if (body != null)
 			{

@@ -38,7 +38,7 @@ namespace HouseSystem.Components
 			if(null != row)
 			{
 				string strUserId = row["User_ID"].ToString();
-				strSql = "UPDATE Users SET LoginNum=LoginNum+1,Updatetime=getdate() WHERE User_ID=" +strUserId;
+				strSql = "UPDATE Users SET LoginNum=LoginNum+1,Updatetime=Now() WHERE User_ID=" +strUserId;
 				SQLHelper.ExecuteNonQuery(strSql);
 				return row;
 			}
