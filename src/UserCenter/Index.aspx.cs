@@ -32,7 +32,7 @@ namespace HouseSystem.UserCenter
 			{
 				if(!Tools.IsUserLogin())
 				{
-                    Response.Redirect("../login.aspx");
+                    Response.Redirect("../Login.aspx");
 				}
 
 				lblUserName.Text = Tools.GetUserCookie("UserName");
