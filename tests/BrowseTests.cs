@@ -27,7 +27,7 @@ namespace HouseSystem.Tests
 			Assert.Contains("<td>住宅</td>", html);
 			Assert.Contains(type == 1 ? "<td>1500元</td>" : "<td>1500万元</td>", html);
 			Assert.Matches("页次：1/\\d+", html);
-			Assert.Contains("城北", html);
+			Assert.Matches("_DataList1\"[^>]*>\\s*<tr>\\s*<td>城东</td><td>城西</td><td>城南</td><td>城北</td>", html);
 			Assert.Contains("href=\"/" + page + ".aspx?Page=2&amp;type=" + type + "\">下一页", html);
 
 			html = browser.Get(page + ".aspx?Page=2&type=" + type);

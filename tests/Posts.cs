@@ -31,19 +31,14 @@ namespace HouseSystem.Tests
 
 		public static int House(HouseInfo info)
 		{
-			Assert(RentSell.Add(info));
+			Xunit.Assert.Equal(1, RentSell.Add(info));
 			return Convert.ToInt32(RentSell.GetHouseList(info.Type, 1).Rows[0]["ID"]);
 		}
 
 		public static int Need(HouseInfo info)
 		{
-			Assert(Components.Need.Add(info));
+			Xunit.Assert.Equal(1, Components.Need.Add(info));
 			return Convert.ToInt32(Components.Need.GetNeedList(info.Type, 1).Rows[0]["ID"]);
-		}
-
-		private static void Assert(int rows)
-		{
-			Xunit.Assert.Equal(1, rows);
 		}
 
 		public static string Unique(string prefix)
