@@ -13,7 +13,7 @@ namespace HouseSystem.Tests
 	/// </summary>
 	public class Browser
 	{
-		private readonly CookieContainer cookies = new CookieContainer();
+		public readonly CookieContainer Cookies = new CookieContainer();
 		public string Html = "";
 		public Uri Location;
 
@@ -49,7 +49,7 @@ namespace HouseSystem.Tests
 		private string Send(string path, string body)
 		{
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri("http://127.0.0.1:" + SiteFixture.Port + "/"), path));
-			request.CookieContainer = cookies;
+			request.CookieContainer = Cookies;
 			if (Location != null)
 			{
 				request.Referer = Location.ToString();
