@@ -19,23 +19,25 @@ namespace HouseSystem.Tests
 		public void MembersAreFoundLockedUnlockedAndDeleted()
 		{
 			UserInfo user = new UserInfo();
-			user.UserName = Posts.Unique("u");
-			user.UserPass = "pw";
+			user.UserName = Posts.Unique("u'");
+			user.UserPass = "p'w";
 			user.Question = "q";
 			user.Answer = "a";
 			user.Email = user.UserName + "@site.example";
 			Assert.Equal(1, Users.Add(user));
-			int id = (int)Users.Login(user.UserName, "pw")["User_ID"];
+			int id = (int)Users.Login(user.UserName, "p'w")["User_ID"];
 
 			Assert.True(Users.IsUserExist(user.UserName));
-			Assert.Equal("pw", Users.GetUserInfoByEmail(user.Email)["UserPass"]);
+			Assert.Equal("p'w", Users.GetUserInfoByEmail(user.Email)["UserPass"]);
+			Assert.Equal(user.UserName, Users.GetUserInfoByID(id.ToString())["UserName"]);
+			Assert.Null(Users.GetUserInfoByID("x"));
 			Assert.Equal("a", Users.GetAnswerByUserName(user.UserName)["Answer"]);
 			Assert.Contains(user.UserName, Users.GetAllUserList().Rows.Cast<DataRow>().Select(row => row["UserName"]));
 
 			Assert.Equal(1, Users.UpdateUserState(id, 1));
-			Assert.Null(Users.Login(user.UserName, "pw"));
+			Assert.Null(Users.Login(user.UserName, "p'w"));
 			Assert.Equal(1, Users.UpdateUserState(id, 0));
-			Assert.NotNull(Users.Login(user.UserName, "pw"));
+			Assert.NotNull(Users.Login(user.UserName, "p'w"));
 
 			Assert.Equal(1, Users.Delete(id));
 			Assert.False(Users.IsUserExist(user.UserName));
@@ -62,7 +64,8 @@ namespace HouseSystem.Tests
 		{
 			Assert.Equal("ab''", Tools.CheckInputSubStr("ab'cd", 3));
 			Assert.Equal("a''b", Tools.CheckInputSubStr("a'b", 9));
-			Assert.Equal("《script》x《/script》《script src=''y''>", Tools.CheckStrInput("<script>x</SCRIPT><SCRIPT src='y'>"));
+			Assert.Equal("《script》x《/script》《script src='y'>", Tools.CheckStrInput("<script>x</SCRIPT><SCRIPT src='y'>"));
+			Assert.Equal("《ScRiPt>x《/ScRiPt>《img src=a onerror=b> 1<2", Tools.CheckStrInput("<ScRiPt>x</ScRiPt><img src=a onerror=b> 1<2"));
 			Assert.Equal("a&nbsp;b<br>c", Tools.CheckStrOutput("a b\r\nc"));
 			Assert.Equal("", Tools.CheckStrInput(""));
 

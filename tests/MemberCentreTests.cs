@@ -58,13 +58,13 @@ namespace HouseSystem.Tests
 			string name;
 			Member.New(browser, out name);
 
-			Assert.Contains("原密码输入错误!", ChangePassword(browser, "bad", "pw2", "pw2"));
-			Assert.Contains("错误，新密码和确认密码不同", ChangePassword(browser, "pw1", "pw2", "pw3"));
-			string html = ChangePassword(browser, "pw1", "pw2", "pw2");
+			Assert.Contains("原密码输入错误!", ChangePassword(browser, "bad", "pw'2", "pw'2"));
+			Assert.Contains("错误，新密码和确认密码不同", ChangePassword(browser, "pw1", "pw'2", "pw3"));
+			string html = ChangePassword(browser, "pw1", "pw'2", "pw'2");
 			Assert.Contains("密码修改成功!", html);
 			Assert.DoesNotContain("id=\"panelEditPwd\"", html);
 
-			Member.Login(browser, name, "pw2");
+			Member.Login(browser, name, "pw'2");
 			Assert.EndsWith("/UserCenter/Index.aspx", browser.Location.ToString());
 		}
 
@@ -77,10 +77,10 @@ namespace HouseSystem.Tests
 
 			EditProfile(browser, "q2", "a2", "Wang");
 			Assert.EndsWith("/UserCenter/Index.aspx", browser.Location.ToString());
-			EditProfile(browser, "", "", "Zhao");
+			EditProfile(browser, "", "", "O'Zhao");
 
 			System.Data.DataRow user = Users.GetUserInfoByID(userId.ToString());
-			Assert.Equal("Zhao", user["Name"]);
+			Assert.Equal("O'Zhao", user["Name"]);
 			Assert.Equal("0", user["Sex"].ToString());
 			Assert.Equal("q2", user["Question"]);
 			Assert.Equal("a2", user["Answer"]);

@@ -17,8 +17,8 @@ namespace HouseSystem.Components
 			{
 				return -1;
 			}
-			string commandText = "INSERT INTO [Area] ([Area_Name],[Area_OrderID]) VALUES ('" + Tools.CheckStrInput( Area_Name ) + "'," + Area_OrderID + ")";
-			return SQLHelper.ExecuteNonQuery(commandText);
+			string commandText = "INSERT INTO [Area] ([Area_Name],[Area_OrderID]) VALUES (@Area_Name," + Area_OrderID + ")";
+			return SQLHelper.ExecuteNonQuery(commandText, new SqlParameter("@Area_Name", Tools.CheckStrInput( Area_Name )));
 		}
 		
 		public static int DeleteArea( int Area_ID )
@@ -95,8 +95,8 @@ namespace HouseSystem.Components
 
 		public static int UpdateArea( string Area_Name, int Area_OrderID, int Area_ID )
 		{
-			string commandText = "UPDATE [Area] SET [Area_Name] = '" + Tools.CheckStrInput( Area_Name ) + "',[Area_OrderID] = " + Area_OrderID + " WHERE Area_ID=" + Area_ID;
-			return SQLHelper.ExecuteNonQuery(commandText);
+			string commandText = "UPDATE [Area] SET [Area_Name] = @Area_Name,[Area_OrderID] = " + Area_OrderID + " WHERE Area_ID=" + Area_ID;
+			return SQLHelper.ExecuteNonQuery(commandText, new SqlParameter("@Area_Name", Tools.CheckStrInput( Area_Name )));
 		}
 	}
 }

@@ -16,8 +16,8 @@ namespace HouseSystem.Components{
 			{
 				return -1;
 			}
-			string commandText = "INSERT INTO [HouseType] ([Ht_Name],[Ht_OrderID]) VALUES ('" + Tools.CheckStrInput( Ht_Name ) + "'," + Ht_OrderID + ")";
-			return SQLHelper.ExecuteNonQuery(commandText);
+			string commandText = "INSERT INTO [HouseType] ([Ht_Name],[Ht_OrderID]) VALUES (@Ht_Name," + Ht_OrderID + ")";
+			return SQLHelper.ExecuteNonQuery(commandText, new SqlParameter("@Ht_Name", Tools.CheckStrInput( Ht_Name )));
 		}
 		
 		public static int DeleteHouseType( int Ht_ID )
@@ -94,8 +94,8 @@ namespace HouseSystem.Components{
 
 		public static int UpdateHouseType( string Ht_Name, int Ht_OrderID, int Ht_ID )
 		{
-			string commandText = "UPDATE [HouseType] SET [Ht_Name] = '" + Tools.CheckStrInput( Ht_Name ) + "',[Ht_OrderID] = " + Ht_OrderID + " WHERE Ht_ID=" + Ht_ID;
-			return SQLHelper.ExecuteNonQuery(commandText);
+			string commandText = "UPDATE [HouseType] SET [Ht_Name] = @Ht_Name,[Ht_OrderID] = " + Ht_OrderID + " WHERE Ht_ID=" + Ht_ID;
+			return SQLHelper.ExecuteNonQuery(commandText, new SqlParameter("@Ht_Name", Tools.CheckStrInput( Ht_Name )));
 		}
 	}
 }

@@ -76,7 +76,8 @@ namespace HouseSystem.Components
 				return "";
 			}
 
-			return theString.Replace("'", "''").Replace("<script>", "《script》").Replace("<SCRIPT", "《script").Replace("<script", "《script").Replace("</script>", "《/script》").Replace("</SCRIPT>", "《/script》");
+			//SQL 语句以参数传值，这里只过滤 HTML 标记：< 后接字母、/、! 或 ? 即为标记开头
+			return Regex.Replace(theString.Replace("<script>", "《script》").Replace("<SCRIPT", "《script").Replace("<script", "《script").Replace("</script>", "《/script》").Replace("</SCRIPT>", "《/script》"), "<(?=[a-zA-Z/!?])", "《");
 		}
 
 		/// <summary>

@@ -16,8 +16,8 @@ namespace HouseSystem.Components
 		/// <param name="strUserName">会员用户名</param>
 		public static bool IsUserExist(string strUserName)
 		{
-			string strSql = "SELECT UserName FROM Users WHERE UserName='" + strUserName + "'";
-			DataRow row1 = SQLHelper.ExecuteDataRow(strSql);
+			string strSql = "SELECT UserName FROM Users WHERE UserName=@UserName";
+			DataRow row1 = SQLHelper.ExecuteDataRow(strSql, new SqlParameter("@UserName", strUserName));
 			if(row1 != null)
 			{
 				return true;
@@ -33,8 +33,8 @@ namespace HouseSystem.Components
 		/// <param name="UserPass">会员密码</param>
 		public static DataRow Login(string UserName,string UserPass)
 		{
-			string strSql="SELECT User_ID,UserName ,UserPass ,Name ,Sex ,Tel1 ,Tel2 ,Email,LoginNum FROM [Users] WHERE UserName = '" + UserName + "' AND UserPass = '" + UserPass + "' AND State = 1";
-			DataRow row = SQLHelper.ExecuteDataRow(strSql);
+			string strSql="SELECT User_ID,UserName ,UserPass ,Name ,Sex ,Tel1 ,Tel2 ,Email,LoginNum FROM [Users] WHERE UserName = @UserName AND UserPass = @UserPass AND State = 1";
+			DataRow row = SQLHelper.ExecuteDataRow(strSql, new SqlParameter("@UserName", UserName), new SqlParameter("@UserPass", UserPass));
 			if(null != row)
 			{
 				string strUserId = row["User_ID"].ToString();
@@ -67,8 +67,8 @@ namespace HouseSystem.Components
 		/// <returns></returns>
 		public static DataRow GetUserInfoByEmail(string strEmail)
 		{
-			string strSql="SELECT UserName,UserPass FROM Users WHERE Email='" +strEmail+ "'";
-			return SQLHelper.ExecuteDataRow(strSql);
+			string strSql="SELECT UserName,UserPass FROM Users WHERE Email=@Email";
+			return SQLHelper.ExecuteDataRow(strSql, new SqlParameter("@Email", strEmail));
 		}
 
 		/// <summary>
@@ -78,8 +78,8 @@ namespace HouseSystem.Components
 		/// <returns></returns>
 		public static DataRow GetAnswerByUserName(string strUserName)
 		{
-			string strSql = "SELECT UserPass,Answer,Question FROM Users WHERE UserName = '" + strUserName + "'";
-			return SQLHelper.ExecuteDataRow(strSql);
+			string strSql = "SELECT UserPass,Answer,Question FROM Users WHERE UserName = @UserName";
+			return SQLHelper.ExecuteDataRow(strSql, new SqlParameter("@UserName", strUserName));
 		}
 
 		/// <summary>
@@ -89,8 +89,8 @@ namespace HouseSystem.Components
 		/// <returns></returns>
 		public static int Add(UserInfo entity)
 		{
-            string strSql = "SELECT UserName FROM Users WHERE UserName='" + entity.UserName + "'";
-			DataRow row = SQLHelper.ExecuteDataRow(strSql);
+            string strSql = "SELECT UserName FROM Users WHERE UserName=@UserName";
+			DataRow row = SQLHelper.ExecuteDataRow(strSql, new SqlParameter("@UserName", entity.UserName));
 			if(row != null)
 			{
 				return -1;
@@ -98,9 +98,9 @@ namespace HouseSystem.Components
 			}
 			else
 			{
-				strSql = "INSERT INTO Users(UserName ,UserPass ,Question ,Answer ,Name ,Sex ,Tel1 ,Tel2 ,Email) VALUES ('" + entity.UserName + "' ,'" + entity.UserPass + "' ,'" + entity.Question + "' ,'" + entity.Answer + "' ,'" + entity.Name + "' ," + entity.Sex + " ,'" + entity.Tel1 + "' ,'" + entity.Tel2 + "' ,'" + entity.Email + "')"; 
+				strSql = "INSERT INTO Users(UserName ,UserPass ,Question ,Answer ,Name ,Sex ,Tel1 ,Tel2 ,Email) VALUES (@UserName ,@UserPass ,@Question ,@Answer ,@Name ,@Sex ,@Tel1 ,@Tel2 ,@Email)"; 
 						        
-				return SQLHelper.ExecuteNonQuery(strSql);
+				return SQLHelper.ExecuteNonQuery(strSql, new SqlParameter("@UserName", entity.UserName), new SqlParameter("@UserPass", entity.UserPass), new SqlParameter("@Question", entity.Question), new SqlParameter("@Answer", entity.Answer), new SqlParameter("@Name", entity.Name), new SqlParameter("@Sex", entity.Sex), new SqlParameter("@Tel1", entity.Tel1), new SqlParameter("@Tel2", entity.Tel2), new SqlParameter("@Email", entity.Email));
 				//添加用户
 			}
 		}
@@ -156,16 +156,16 @@ namespace HouseSystem.Components
 		/// <returns></returns>
 		public static int UpdateMyPassword(string userName,string OldPwd,string NewPwd)
 		{
-			string strSql="SELECT UserName from Users WHERE State=1 AND UserName='"+userName+"' and UserPass='"+OldPwd+"'";
-			DataSet ds=SQLHelper.ExecuteDataset(SQLHelper.CONN_STRING,CommandType.Text,strSql);
+			string strSql="SELECT UserName from Users WHERE State=1 AND UserName=@UserName and UserPass=@UserPass";
+			DataSet ds=SQLHelper.ExecuteDataset(SQLHelper.CONN_STRING,CommandType.Text,strSql,new SqlParameter("@UserName",userName),new SqlParameter("@UserPass",OldPwd));
 			if(!(ds.Tables.Count>0 && ds.Tables[0].Rows.Count>0))
 			{
 				return -1;
 			}
 			else
 			{
-				strSql="UPDATE Users SET UserPass='"+NewPwd+"' WHERE UserName='"+userName+"'";
-				int i=SQLHelper.ExecuteNonQuery(SQLHelper.CONN_STRING,CommandType.Text,strSql);
+				strSql="UPDATE Users SET UserPass=@UserPass WHERE UserName=@UserName";
+				int i=SQLHelper.ExecuteNonQuery(SQLHelper.CONN_STRING,CommandType.Text,strSql,new SqlParameter("@UserPass",NewPwd),new SqlParameter("@UserName",userName));
 				if(i>0)
 				{
 					return 1;
@@ -184,8 +184,8 @@ namespace HouseSystem.Components
 		/// <returns></returns>
 		public static DataRow GetUserInfoByID(string UserId)
 		{
-			string strSql="SELECT UserName,Question ,Answer ,Name ,Sex ,Tel1 ,Tel2 ,Email FROM Users WHERE User_ID=" + UserId + "";
-			return SQLHelper.ExecuteDataRow(strSql);
+			string strSql="SELECT UserName,Question ,Answer ,Name ,Sex ,Tel1 ,Tel2 ,Email FROM Users WHERE User_ID=@User_ID";
+			return SQLHelper.ExecuteDataRow(strSql, new SqlParameter("@User_ID", UserId));
 		}
 
 		/// <summary>
@@ -196,17 +196,20 @@ namespace HouseSystem.Components
 		public static int Update(UserInfo entity)
 		{
 			string strSql;
+			SqlParameter[] parms;
 			if (entity.Question == null || entity.Question == "" )
 			{
 				//不更改密码问题与答案
-				strSql="UPDATE Users SET Name = '" + entity.Name +"',Sex = " + entity.Sex +" ,Tel1 = '" + entity.Tel1 + "',Tel2 = '" + entity.Tel2 + "' ,Email = '" + entity.Email + "' WHERE User_ID = " + entity.UserId + "";
+				strSql="UPDATE Users SET Name = @Name,Sex = @Sex ,Tel1 = @Tel1,Tel2 = @Tel2 ,Email = @Email WHERE User_ID = @User_ID";
+				parms = new SqlParameter[] { new SqlParameter("@Name", entity.Name), new SqlParameter("@Sex", entity.Sex), new SqlParameter("@Tel1", entity.Tel1), new SqlParameter("@Tel2", entity.Tel2), new SqlParameter("@Email", entity.Email), new SqlParameter("@User_ID", entity.UserId) };
 			}
 			else
 			{
-				strSql="UPDATE Users SET Question = '" + entity.Question + "' ,Answer = '" + entity.Answer + "',Name = '" + entity.Name +"',Sex = " + entity.Sex +" ,Tel1 = '" + entity.Tel1 + "',Tel2 = '" + entity.Tel2 + "' ,Email = '" + entity.Email + "' WHERE User_ID = " + entity.UserId + "";
+				strSql="UPDATE Users SET Question = @Question ,Answer = @Answer,Name = @Name,Sex = @Sex ,Tel1 = @Tel1,Tel2 = @Tel2 ,Email = @Email WHERE User_ID = @User_ID";
+				parms = new SqlParameter[] { new SqlParameter("@Question", entity.Question), new SqlParameter("@Answer", entity.Answer), new SqlParameter("@Name", entity.Name), new SqlParameter("@Sex", entity.Sex), new SqlParameter("@Tel1", entity.Tel1), new SqlParameter("@Tel2", entity.Tel2), new SqlParameter("@Email", entity.Email), new SqlParameter("@User_ID", entity.UserId) };
 			}
 
-			return SQLHelper.ExecuteNonQuery(strSql);
+			return SQLHelper.ExecuteNonQuery(strSql, parms);
 		}
 	}
 

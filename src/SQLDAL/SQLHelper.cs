@@ -19,16 +19,16 @@ namespace HouseSystem.SQLDAL
 		}
 
 		#region 执行命令
-		public static int ExecuteNonQuery(string cmdText)
+		public static int ExecuteNonQuery(string cmdText, params SqlParameter[] cmdParms)
 		{
-			return ExecuteNonQuery(CONN_STRING, CommandType.Text, cmdText);
+			return ExecuteNonQuery(CONN_STRING, CommandType.Text, cmdText, cmdParms);
 		}
 
-		public static int ExecuteNonQuery(string connString, CommandType cmdType, string cmdText)
+		public static int ExecuteNonQuery(string connString, CommandType cmdType, string cmdText, params SqlParameter[] cmdParms)
 		{
 			using (OleDbConnection conn = new OleDbConnection(connString))
 			{
-				return CreateCommand(conn, cmdType, cmdText, null).ExecuteNonQuery();
+				return CreateCommand(conn, cmdType, cmdText, cmdParms).ExecuteNonQuery();
 			}
 		}
 
@@ -47,32 +47,32 @@ namespace HouseSystem.SQLDAL
 		#endregion
 
 		#region 读取数据
-		public static DataSet ExecuteDataset(string cmdText)
+		public static DataSet ExecuteDataset(string cmdText, params SqlParameter[] cmdParms)
 		{
-			return ExecuteDataset(CONN_STRING, CommandType.Text, cmdText);
+			return ExecuteDataset(CONN_STRING, CommandType.Text, cmdText, cmdParms);
 		}
 
-		public static DataSet ExecuteDataset(string connString, CommandType cmdType, string cmdText)
+		public static DataSet ExecuteDataset(string connString, CommandType cmdType, string cmdText, params SqlParameter[] cmdParms)
 		{
 			using (OleDbConnection conn = new OleDbConnection(connString))
 			{
 				DataSet ds = new DataSet();
-				new OleDbDataAdapter(CreateCommand(conn, cmdType, cmdText, null)).Fill(ds);
+				new OleDbDataAdapter(CreateCommand(conn, cmdType, cmdText, cmdParms)).Fill(ds);
 				return ds;
 			}
 		}
 
-		public static DataTable ExecuteDataTable(string cmdText)
+		public static DataTable ExecuteDataTable(string cmdText, params SqlParameter[] cmdParms)
 		{
-			return ExecuteDataset(cmdText).Tables[0];
+			return ExecuteDataset(cmdText, cmdParms).Tables[0];
 		}
 
 		/// <summary>
 		/// 取第一行，没有记录时返回 null
 		/// </summary>
-		public static DataRow ExecuteDataRow(string cmdText)
+		public static DataRow ExecuteDataRow(string cmdText, params SqlParameter[] cmdParms)
 		{
-			DataTable dt = ExecuteDataTable(cmdText);
+			DataTable dt = ExecuteDataTable(cmdText, cmdParms);
 			if (dt.Rows.Count > 0)
 			{
 				return dt.Rows[0];
