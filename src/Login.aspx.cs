@@ -70,8 +70,10 @@ namespace HouseSystem
 				userinfo.LoginNum=Convert.ToInt32(ds["LoginNum"])+1;
 				Tools.SetLoginInfo(userinfo);
 				//跳转
+				//只跳转到本站的地址
 				string url=Request.QueryString["ReturnURL"];
-				if (url==null || url=="")
+				Uri target;
+				if (url==null || url=="" || !Uri.TryCreate(Request.Url, url, out target) || target.Authority != Request.Url.Authority)
 				{
 					Response.Redirect("UserCenter/Index.aspx",true);
 				}

@@ -23,9 +23,9 @@ namespace HouseSystem.Tests
 			return browser.Post(fields);
 		}
 
-		public static string Login(Browser browser, string name, string password)
+		public static string Login(Browser browser, string name, string password, string page = "Login.aspx")
 		{
-			browser.Get("Login.aspx");
+			browser.Get(page);
 			return browser.Post(new Dictionary<string, string> { { "txtUserName", name }, { "txtPassword", password }, { "imgLogin.x", "1" }, { "imgLogin.y", "1" } });
 		}
 

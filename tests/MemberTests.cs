@@ -9,16 +9,20 @@ namespace HouseSystem.Tests
 		[Fact]
 		public void RegisterLogInFromEitherFormAndLogOut()
 		{
-			string name = Posts.Unique("u");
+			string name = Posts.Unique("u'");
 			Browser browser = new Browser();
-			Assert.Contains("注册成功", Member.Register(browser, name, "secret", true));
+			Assert.Contains("注册成功", Member.Register(browser, name, "it's", true));
 
-			Assert.Contains(name + "</span>，您好！", Member.Login(browser, name, "secret"));
+			Assert.Contains(name + "</span>，您好！", Member.Login(browser, name, "it's"));
+			Assert.EndsWith("/UserCenter/Index.aspx", browser.Location.ToString());
+			Member.Login(browser, name, "it's", "Login.aspx?ReturnURL=UserCenter/MyRentSell.aspx");
+			Assert.EndsWith("/UserCenter/MyRentSell.aspx", browser.Location.ToString());
+			Member.Login(browser, name, "it's", "Login.aspx?ReturnURL=http://127.0.0.2/");
 			Assert.EndsWith("/UserCenter/Index.aspx", browser.Location.ToString());
 
 			Browser home = new Browser();
 			home.Get("Index.aspx");
-			home.Post(new Dictionary<string, string> { { "txtUserName", name }, { "txtPassword", "secret" }, { "imgLogin.x", "1" }, { "imgLogin.y", "1" } });
+			home.Post(new Dictionary<string, string> { { "txtUserName", name }, { "txtPassword", "it's" }, { "imgLogin.x", "1" }, { "imgLogin.y", "1" } });
 			Assert.EndsWith("/UserCenter/Index.aspx", home.Location.ToString());
 			string html = home.Get("Index.aspx");
 			Assert.Contains(name + "您好，您已登录成功！", html);
@@ -47,7 +51,7 @@ namespace HouseSystem.Tests
 		[InlineData(false, "2", "请输入用户名！")]
 		public void NameCheckOpensItsMessage(bool taken, string type, string message)
 		{
-			string name = type == "2" ? "" : Posts.Unique("c");
+			string name = type == "2" ? "" : Posts.Unique("c'");
 			Browser browser = new Browser();
 			if (taken)
 			{
