@@ -105,7 +105,7 @@ namespace HouseSystem.Tests
 			Member.New(browser, out name);
 			browser.Cookies.Add(new Cookie("JalrirexZjAdmin", "AdminName=root", "/", "127.0.0.1"));
 			html = browser.Get("Probe.aspx?focus=txtName");
-			Assert.Contains("True,True,root," + name + ".", html);
+			Assert.Contains("True,False,," + name + ".", html);
 			Assert.Contains("<script>alert('请填写');document.forms(0).txtName.focus(); document.forms(0).txtName.select();</script>", html);
 		}
 	}

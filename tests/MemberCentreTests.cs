@@ -43,6 +43,9 @@ namespace HouseSystem.Tests
 			Assert.Null(RentSell.GetHouseDetail(rent));
 
 			browser.Get("UserCenter/DelMyRsInfo.aspx?ID=" + othersHouse);
+			Browser forger = new Browser();
+			forger.Cookies.Add(new System.Net.Cookie("User", "UserId=" + otherId + "&UserName=" + otherName, "/", "127.0.0.1"));
+			forger.Get("UserCenter/DelMyRsInfo.aspx?ID=" + othersHouse);
 			browser.Get("UserCenter/DelMyNeedInfo.aspx?ID=" + othersNeed);
 			Assert.NotNull(RentSell.GetHouseDetail(othersHouse));
 			Assert.NotNull(Components.Need.GetNeedDetail(othersNeed));

@@ -106,7 +106,7 @@ namespace HouseSystem.Components
 		/// </summary>
 		public static string GetAdminCookie(string cookieName)
 		{
-			if (System.Web.HttpContext.Current.Request.Cookies["JalrirexZjAdmin"] != null)
+			if (IsSigned(System.Web.HttpContext.Current.Request.Cookies["JalrirexZjAdmin"]))
 			{                
 				return System.Web.HttpContext.Current.Request.Cookies["JalrirexZjAdmin"][cookieName];
 			}
@@ -118,7 +118,7 @@ namespace HouseSystem.Components
 		/// </summary>
 		public static string GetUserCookie(string cookieName)
 		{
-			if (System.Web.HttpContext.Current.Request.Cookies["User"] != null)
+			if (IsSigned(System.Web.HttpContext.Current.Request.Cookies["User"]))
 			{                
 				return System.Web.HttpContext.Current.Request.Cookies["User"][cookieName];
 			}
@@ -139,6 +139,7 @@ namespace HouseSystem.Components
 			System.Web.HttpContext.Current.Response.Cookies["User"]["Tel2"] = entity.Tel2;
 			System.Web.HttpContext.Current.Response.Cookies["User"]["Email"] = entity.Email;
 			System.Web.HttpContext.Current.Response.Cookies["User"]["LoginNum"] = entity.LoginNum.ToString();
+			System.Web.HttpContext.Current.Response.Cookies["User"]["Sign"] = GetCookieSign(System.Web.HttpContext.Current.Response.Cookies["User"]);
 
 			System.Web.HttpContext.Current.Response.Cookies["User"].Expires = DateTime.Now.AddDays(1);
 		}
@@ -156,7 +157,7 @@ namespace HouseSystem.Components
 		/// </summary>
 		public static bool IsAdminLogin()
 		{
-			if (System.Web.HttpContext.Current.Request.Cookies["JalrirexZjAdmin"] != null)
+			if (IsSigned(System.Web.HttpContext.Current.Request.Cookies["JalrirexZjAdmin"]))
 			{                
 				return true;
 			}
@@ -168,11 +169,35 @@ namespace HouseSystem.Components
 		/// </summary>
 		public static bool IsUserLogin()
 		{
-			if (System.Web.HttpContext.Current.Request.Cookies["User"] != null)
+			if (IsSigned(System.Web.HttpContext.Current.Request.Cookies["User"]))
 			{                
 				return true;
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// Cookies的签名：以服务器的密钥计算，客户端无法伪造或修改其中的值
+		/// </summary>
+		private static string GetCookieSign(HttpCookie cookie)
+		{
+			string text = cookie.Name;
+			foreach (string key in cookie.Values.AllKeys)
+			{
+				if (key != "Sign")
+				{
+					text += "&" + key + "=" + cookie.Values[key];
+				}
+			}
+			return System.Web.Security.MachineKey.Encode(System.Text.Encoding.UTF8.GetBytes(text), System.Web.Security.MachineKeyProtection.Validation);
+		}
+
+		/// <summary>
+		/// Cookies存在且签名正确
+		/// </summary>
+		private static bool IsSigned(HttpCookie cookie)
+		{
+			return cookie != null && cookie["Sign"] == GetCookieSign(cookie);
 		}
 		#endregion
 
