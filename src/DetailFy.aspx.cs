@@ -71,18 +71,18 @@ namespace HouseSystem
 				lblId.Text = id;
 				lblType.Text = strInfoType;
 				lblArea.Text = Area.GetAreaNameByID(Convert.ToInt32(objInfo["Area_ID"]));
-				lblAddr.Text = objInfo["Addr"].ToString();
+				lblAddr.Text = Server.HtmlEncode(objInfo["Addr"].ToString());
 				lblHouseType.Text = HouseType.GetHouseTypeByID(Convert.ToInt32(objInfo["Ht_ID"]));
-				lblFYHX.Text = objInfo["FYHX"].ToString();
-				lblDirection.Text = objInfo["Direction"].ToString();
+				lblFYHX.Text = Server.HtmlEncode(objInfo["FYHX"].ToString());
+				lblDirection.Text = Server.HtmlEncode(objInfo["Direction"].ToString());
 				lblFloor.Text = "第" + objInfo["floor1"] + "层/共" + objInfo["floor2"] + "层";
 				lblSquare.Text = objInfo["Square"].ToString();
 				lblPrice.Text = objInfo["Price"].ToString();
-				lblZXQK.Text = objInfo["ZXQK"].ToString();
-				lblJCSS.Text = objInfo["JCSS"].ToString();
-				lblPTSS.Text = objInfo["PTSS"].ToString();
-				lblJTQK.Text = objInfo["JTQK"].ToString();
-				lblOther.Text = objInfo["Other"].ToString();
+				lblZXQK.Text = Server.HtmlEncode(objInfo["ZXQK"].ToString());
+				lblJCSS.Text = Server.HtmlEncode(objInfo["JCSS"].ToString());
+				lblPTSS.Text = Server.HtmlEncode(objInfo["PTSS"].ToString());
+				lblJTQK.Text = Server.HtmlEncode(objInfo["JTQK"].ToString());
+				lblOther.Text = Server.HtmlEncode(objInfo["Other"].ToString());
 
 				//获得系统设置，根据设置决定显示网站还是发布者的联系信息
 				DataRow objConfig = Config.GetWebConfigInfo();
@@ -100,10 +100,10 @@ namespace HouseSystem
 				}
 				else
 				{//不屏蔽
-					lblLinkMan.Text = objInfo["LinkMan"].ToString();
-					lblEmail.Text = objInfo["Email"].ToString();
-					lblTel1.Text = objInfo["Tel1"].ToString();
-					lblTel2.Text = objInfo["Tel2"].ToString();
+					lblLinkMan.Text = Server.HtmlEncode(objInfo["LinkMan"].ToString());
+					lblEmail.Text = Server.HtmlEncode(objInfo["Email"].ToString());
+					lblTel1.Text = Server.HtmlEncode(objInfo["Tel1"].ToString());
+					lblTel2.Text = Server.HtmlEncode(objInfo["Tel2"].ToString());
 				}
 
 				//判断当前信息是否失效，并将状态标记出来

@@ -91,17 +91,17 @@ namespace HouseSystem
 					string strAgency=objInfo["IsAgency"].ToString();
 
 					strArea=GetAreaName(Convert.ToInt32(objInfo["Area_ID"].ToString()));
-					strFYHX=objInfo["FYHX"].ToString();
+					strFYHX=Server.HtmlEncode(objInfo["FYHX"].ToString());
 
 					lblArea.Text=strArea;
 					lblId.Text=id;
 					lblType.Text=strType;
-					lblAddr.Text=objInfo["Addr"].ToString();
+					lblAddr.Text=Server.HtmlEncode(objInfo["Addr"].ToString());
 					lblHouseType.Text=GetHouseType(Convert.ToInt32(objInfo["Ht_ID"]));
 					lblFYHX.Text=strFYHX;
 					lblSquare.Text=objInfo["Square"].ToString();
-					lblOther.Text=objInfo["Other"].ToString();
-					lblZXQK.Text=objInfo["ZXQK"].ToString();
+					lblOther.Text=Server.HtmlEncode(objInfo["Other"].ToString());
+					lblZXQK.Text=Server.HtmlEncode(objInfo["ZXQK"].ToString());
 					lblPrice.Text=objInfo["Price"].ToString();
 
 					int expire=int.Parse(objInfo["Expire"].ToString());//显示有效期
@@ -120,10 +120,10 @@ namespace HouseSystem
 						}
 						else
 						{//不屏蔽
-						    lblLinkMan.Text=objInfo["LinkMan"].ToString();
-						    lblEmail.Text=objInfo["Email"].ToString();
-						    lblTel1.Text=objInfo["Tel1"].ToString();
-						    lblTel2.Text=objInfo["Tel2"].ToString();
+						    lblLinkMan.Text=Server.HtmlEncode(objInfo["LinkMan"].ToString());
+						    lblEmail.Text=Server.HtmlEncode(objInfo["Email"].ToString());
+						    lblTel1.Text=Server.HtmlEncode(objInfo["Tel1"].ToString());
+						    lblTel2.Text=Server.HtmlEncode(objInfo["Tel2"].ToString());
 						}
 					}
 					else

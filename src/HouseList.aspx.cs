@@ -70,6 +70,7 @@ namespace HouseSystem
                 { 
                     CurrentPage=1; 
                 }
+                CurrentPage = Math.Max(1, Math.Min(CurrentPage, objPage.PageCount));
                 objPage.CurrentPageIndex = CurrentPage-1;  
                 this.lblPageInfo.Text = "页次：" + CurrentPage.ToString() + "/" + objPage.PageCount;
                 

@@ -45,25 +45,25 @@
 	<h3>最新出租</h3>
 	<asp:Repeater id="Repeater1" runat="server">
 		<ItemTemplate>
-			<div><a href='<%# GetHouseDetailUrl(Convert.ToInt32(Eval("ID"))) %>'><%# GetSubString(Eval("Addr").ToString(), 20) %></a> <%# GetPrice(Convert.ToInt32(Eval("Price")), Convert.ToInt32(Eval("Type"))) %></div>
+			<div><a href='<%# GetHouseDetailUrl(Convert.ToInt32(Eval("ID"))) %>'><%# Server.HtmlEncode(GetSubString(Eval("Addr").ToString(), 20)) %></a> <%# GetPrice(Convert.ToInt32(Eval("Price")), Convert.ToInt32(Eval("Type"))) %></div>
 		</ItemTemplate>
 	</asp:Repeater>
 	<h3>最新出售</h3>
 	<asp:Repeater id="Repeater2" runat="server">
 		<ItemTemplate>
-			<div><a href='<%# GetHouseDetailUrl(Convert.ToInt32(Eval("ID"))) %>'><%# GetSubString(Eval("Addr").ToString(), 20) %></a> <%# GetPrice(Convert.ToInt32(Eval("Price")), Convert.ToInt32(Eval("Type"))) %></div>
+			<div><a href='<%# GetHouseDetailUrl(Convert.ToInt32(Eval("ID"))) %>'><%# Server.HtmlEncode(GetSubString(Eval("Addr").ToString(), 20)) %></a> <%# GetPrice(Convert.ToInt32(Eval("Price")), Convert.ToInt32(Eval("Type"))) %></div>
 		</ItemTemplate>
 	</asp:Repeater>
 	<h3>最新求租</h3>
 	<asp:Repeater id="Repeater3" runat="server">
 		<ItemTemplate>
-			<div><a href='<%# GetNeedDetailUrl(Convert.ToInt32(Eval("ID"))) %>'><%# GetSubString(Eval("Addr").ToString(), 20) %></a> <%# GetPrice(Convert.ToInt32(Eval("Price")), Convert.ToInt32(Eval("Type"))) %></div>
+			<div><a href='<%# GetNeedDetailUrl(Convert.ToInt32(Eval("ID"))) %>'><%# Server.HtmlEncode(GetSubString(Eval("Addr").ToString(), 20)) %></a> <%# GetPrice(Convert.ToInt32(Eval("Price")), Convert.ToInt32(Eval("Type"))) %></div>
 		</ItemTemplate>
 	</asp:Repeater>
 	<h3>最新求购</h3>
 	<asp:Repeater id="Repeater4" runat="server">
 		<ItemTemplate>
-			<div><a href='<%# GetNeedDetailUrl(Convert.ToInt32(Eval("ID"))) %>'><%# GetSubString(Eval("Addr").ToString(), 20) %></a> <%# GetPrice(Convert.ToInt32(Eval("Price")), Convert.ToInt32(Eval("Type"))) %></div>
+			<div><a href='<%# GetNeedDetailUrl(Convert.ToInt32(Eval("ID"))) %>'><%# Server.HtmlEncode(GetSubString(Eval("Addr").ToString(), 20)) %></a> <%# GetPrice(Convert.ToInt32(Eval("Price")), Convert.ToInt32(Eval("Type"))) %></div>
 		</ItemTemplate>
 	</asp:Repeater>
 

@@ -18,10 +18,10 @@
 		<asp:Repeater id="Repeater1" runat="server">
 			<ItemTemplate>
 				<tr>
-					<td><a href='Need<%# Eval("ID") %>.aspx'><%# Eval("Addr") %></a></td>
+					<td><a href='Need<%# Eval("ID") %>.aspx'><%# Server.HtmlEncode(Eval("Addr").ToString()) %></a></td>
 					<td><%# GetAreaName(Convert.ToInt32(Eval("Area_ID"))) %></td>
 					<td><%# GetHouseType(Convert.ToInt32(Eval("Ht_ID"))) %></td>
-					<td><%# Eval("FYHX") %></td>
+					<td><%# Server.HtmlEncode(Eval("FYHX").ToString()) %></td>
 					<td><%# Eval("Square") %>平米</td>
 					<td><%# GetPriceUnit(Convert.ToInt32(Eval("Price")), Convert.ToByte(Eval("Type"))) %></td>
 					<td><%# Convert.ToDateTime(Eval("AddTime")).ToShortDateString() %></td>

@@ -64,6 +64,7 @@ namespace HouseSystem
 					{
 						page = 1;
 					}
+					page = Math.Max(1, Math.Min(page, pds.PageCount));
 					pds.CurrentPageIndex = page-1;
 										
 					object[] pager = new object[4];

@@ -73,6 +73,7 @@ namespace HouseSystem
 						CurPage = Convert.ToInt32(Request.QueryString["Page"]);
 					else
 						CurPage = 1;
+					CurPage = Math.Max(1, Math.Min(CurPage, PageData.PageCount));
 					PageData.CurrentPageIndex = CurPage - 1;
 					lblPageInfo.Text = "页次："+CurPage.ToString()+"/"+PageData.PageCount;
 

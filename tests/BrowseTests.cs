@@ -14,7 +14,8 @@ namespace HouseSystem.Tests
 		[InlineData("NeedList", "Need", 1)]
 		public void ListByTypeShowsRowsAreasAndPaging(string page, string detail, byte type)
 		{
-			string addr = Posts.Unique("列表");
+			string addr = Posts.Unique("<i>列表</i>");
+			string shown = addr.Replace("<", "&lt;").Replace(">", "&gt;");
 			for (int i = 0; i < 3; i++)
 			{
 				Add(detail, Posts.Info(type, addr + i, 1500));
@@ -22,7 +23,7 @@ namespace HouseSystem.Tests
 			Browser browser = new Browser();
 			string html = browser.Get(page + ".aspx?type=" + type);
 
-			Assert.Contains(">" + addr + "2</a></td>", html);
+			Assert.Contains(">" + shown + "2</a></td>", html);
 			Assert.Contains("<td>城东</td>", html);
 			Assert.Contains("<td>住宅</td>", html);
 			Assert.Contains(type == 1 ? "<td>1500元</td>" : "<td>1500万元</td>", html);
@@ -31,8 +32,9 @@ namespace HouseSystem.Tests
 			Assert.Contains("href=\"/" + page + ".aspx?Page=2&amp;type=" + type + "\">下一页", html);
 
 			html = browser.Get(page + ".aspx?Page=2&type=" + type);
-			Assert.Contains(">" + addr + "0</a></td>", html);
+			Assert.Contains(">" + shown + "0</a></td>", html);
 			Assert.Contains("href=\"/" + page + ".aspx?Page=1&amp;type=" + type + "\">首页", html);
+			Assert.Matches("页次：1/\\d+", browser.Get(page + ".aspx?Page=0&type=" + type));
 		}
 
 		[Theory]
@@ -60,14 +62,16 @@ namespace HouseSystem.Tests
 		[InlineData("Need")]
 		public void DetailPageShowsThePostAndCountsTheHit(string detail)
 		{
-			HouseInfo info = Posts.Info(1, Posts.Unique("详细"), 800);
+			HouseInfo info = Posts.Info(1, Posts.Unique("<b>详细</b>"), 800);
+			info.Tel2 = "<i>2</i>";
 			info.Direction = "朝南";
 			info.JTQK = "地铁";
 			int id = Add(detail, info);
 
 			string html = new Browser().Get(detail + id + ".aspx");
 
-			Assert.Contains("<span id=\"lblAddr\">" + info.Addr + "</span>", html);
+			Assert.Contains("<span id=\"lblAddr\">" + info.Addr.Replace("<", "&lt;").Replace(">", "&gt;") + "</span>", html);
+			Assert.Contains("<span id=\"lblTel2\">&lt;i&gt;2&lt;/i&gt;</span>", html);
 			Assert.Contains("<span id=\"lblType\">" + (detail == "House" ? "出租" : "求租") + "</span>", html);
 			Assert.Contains("<span id=\"lblLinkMan\">张三</span>", html);
 			Assert.Contains("<span id=\"lblExpire\">7天</span>", html);

@@ -14,7 +14,7 @@
 			<ItemTemplate>
 				<tr>
 					<td><%# GetInfoType(Convert.ToByte(Eval("Type"))) %></td>
-					<td><a href='../House<%# Eval("ID") %>.aspx'><%# Eval("Addr") %></a></td>
+					<td><a href='../House<%# Eval("ID") %>.aspx'><%# Server.HtmlEncode(Eval("Addr").ToString()) %></a></td>
 					<td><%# GetAreaName(Convert.ToInt32(Eval("Area_ID"))) %></td>
 					<td><%# GetHouseType(Convert.ToInt32(Eval("Ht_ID"))) %></td>
 					<td><%# Convert.ToDateTime(Eval("AddTime")).ToShortDateString() %></td>

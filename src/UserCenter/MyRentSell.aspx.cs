@@ -54,6 +54,7 @@ namespace HouseSystem.UserCenter
 				else
 				{ intCurrentPage=1;}
 				
+				intCurrentPage=Math.Max(1, Math.Min(intCurrentPage, objPds.PageCount));
 				objPds.CurrentPageIndex=intCurrentPage-1;
 
 				object[] pageInfo = {"页次：",intCurrentPage.ToString(), "/",objPds.PageCount };
