@@ -47,7 +47,7 @@ namespace HouseSystem.UserCenter
 
 				Need.Del(ID, int.Parse(strUserId));
 
-				string redirectURL = Request.UrlReferrer.ToString();
+				string redirectURL = Request.UrlReferrer == null ? "Index.aspx" : Request.UrlReferrer.ToString();
 				Response.Redirect(redirectURL,false);
 			}
 		}

@@ -47,7 +47,7 @@ namespace HouseSystem.UserCenter
 
 				RentSell.Del(ID, int.Parse(strUserId));
 
-				string redirectURL = Request.UrlReferrer.ToString();
+				string redirectURL = Request.UrlReferrer == null ? "MyRentSell.aspx" : Request.UrlReferrer.ToString();
 				Response.Redirect(redirectURL,false);
 			}
 		}

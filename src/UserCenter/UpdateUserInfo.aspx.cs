@@ -34,6 +34,10 @@ namespace HouseSystem.UserCenter
 		{
 			// 在此处放置用户代码以初始化页面
 			WebName = ConfigurationSettings.AppSettings["My_WebName"];
+			if(!Tools.IsUserLogin())
+			{
+				Response.Redirect("../Login.aspx");
+			}
 			if( !this.Page.IsPostBack )
 			{	
 				lblUserName.Text=Tools.GetUserCookie("UserName");
