@@ -13,7 +13,7 @@ namespace HouseSystem.Tests
 		[Fact]
 		public void AreasAddRenameAndDelete()
 		{
-			string name = Posts.Unique("区");
+			string name = Posts.Unique("区'");
 			Assert.Equal(1, Area.AddArea(name, 9));
 			int id = (int)Row(Area.GetAllAreaList(), "Area_Name", name)["Area_ID"];
 			Assert.Equal(name, Row(BindUI.GetAreaList(), "Area_ID", id)["Area_Name"]);
